@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class fetchAds : MonoBehaviour {
+
+
+	[SerializeField]
+	private string BannerId;
+	[SerializeField]
+	private string InterstitialId;
+	[SerializeField]
+	private string unityid;
+	[SerializeField]
+	private string heyzappid;
+	
+	public static bool initializeOnce = true;
+	// Use this for initialization
+	void Awake () {
+
+		AdsManager adsmanager = AdsManager.Instance;
+		if(initializeOnce)
+		{
+			AdsManager.BannerAtLeft = true;
+			Time.timeScale=1;
+			AdsManager.Instance.initAdmobBanner(BannerId);
+			AdsManager.Instance.initAdmobInterstitial(InterstitialId);
+			AdsManager.Instance.RequestRewardBasedVideo("YOUR_REWARDED_VIDEO_AD_UNIT_ID");	
+			AdsManager.Instance.InitUnityadd(unityid);
+			AdsManager.Instance.InitHeyzap(heyzappid);
+			initializeOnce = false;
+		}
+
+
+	}
+
+}
