@@ -299,7 +299,7 @@ public class mainMenuManager : MonoBehaviour {
 
 	void Update () {
 		coinText.text = PlayerPrefs.GetInt ("cash").ToString();
-		gemText.text = PlayerPrefs.GetInt ("life").ToString();
+		gemText.text = PlayerPrefs.GetInt ("Life").ToString();
 	
 		 if(Input.GetKeyDown(KeyCode.Escape) && !playBtnClicked)
 		 	backBtnFtn();

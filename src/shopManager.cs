@@ -368,7 +368,7 @@ public class shopManager : MonoBehaviour {
             }
             if (currentBtn.currentSelectedGameObject.name.Equals("level6"))
             {
-                glowLevel[4].SetActive(true);
+                glowLevel[5].SetActive(true);
                 PlayerPrefs.SetInt("Level", 6);
                 if (PlayerPrefs.GetString("level6Unlocked").Equals("true"))
                 {
@@ -385,7 +385,7 @@ public class shopManager : MonoBehaviour {
             }
             if (currentBtn.currentSelectedGameObject.name.Equals("level7"))
             {
-                glowLevel[4].SetActive(true);
+                glowLevel[6].SetActive(true);
                 PlayerPrefs.SetInt("Level", 7);
                 if (PlayerPrefs.GetString("level7Unlocked").Equals("true"))
                 {
@@ -402,7 +402,7 @@ public class shopManager : MonoBehaviour {
             }
             if (currentBtn.currentSelectedGameObject.name.Equals("level8"))
             {
-                glowLevel[4].SetActive(true);
+                glowLevel[7].SetActive(true);
                 PlayerPrefs.SetInt("Level", 8);
                 if (PlayerPrefs.GetString("level8Unlocked").Equals("true"))
                 {
@@ -419,7 +419,7 @@ public class shopManager : MonoBehaviour {
             }
             if (currentBtn.currentSelectedGameObject.name.Equals("level9"))
             {
-                glowLevel[4].SetActive(true);
+                glowLevel[8].SetActive(true);
                 PlayerPrefs.SetInt("Level", 9);
                 if (PlayerPrefs.GetString("level9Unlocked").Equals("true"))
                 {
@@ -436,7 +436,7 @@ public class shopManager : MonoBehaviour {
             }
             if (currentBtn.currentSelectedGameObject.name.Equals("level10"))
             {
-                glowLevel[4].SetActive(true);
+                glowLevel[9].SetActive(true);
                 PlayerPrefs.SetInt("Level", 10);
                 if (PlayerPrefs.GetString("level10Unlocked").Equals("true"))
                 {
@@ -522,7 +522,7 @@ public class shopManager : MonoBehaviour {
                         {
                             if (PlayerPrefs.GetInt("Level") == 6)
                             {
-                                glowLevel[4].SetActive(true);
+                                glowLevel[5].SetActive(true);
                                 missionText1.text = "Reach Finish Line in time to get " + 3500 + " Reward";
                                 level4Image.gameObject.SetActive(false);
                                 missionImage.gameObject.SetActive(true);
@@ -532,7 +532,7 @@ public class shopManager : MonoBehaviour {
                             {
                                 if (PlayerPrefs.GetInt("Level") == 7)
                                 {
-                                    glowLevel[4].SetActive(true);
+                                    glowLevel[6].SetActive(true);
                                     missionText1.text = "Reach Finish Line in time to get " + 4000 + " Reward";
                                     level4Image.gameObject.SetActive(false);
                                     missionImage.gameObject.SetActive(true);
@@ -542,7 +542,7 @@ public class shopManager : MonoBehaviour {
                                 {
                                     if (PlayerPrefs.GetInt("Level") == 8)
                                     {
-                                        glowLevel[4].SetActive(true);
+                                        glowLevel[7].SetActive(true);
                                         missionText4.text = "Reach Finish Line in time to get " + 4500 + " Reward";
                                         level4Image.gameObject.SetActive(true);
                                         missionImage.gameObject.SetActive(false);
@@ -553,7 +553,7 @@ public class shopManager : MonoBehaviour {
                                     {
                                         if (PlayerPrefs.GetInt("Level") == 9)
                                         {
-                                            glowLevel[4].SetActive(true);
+                                            glowLevel[8].SetActive(true);
                                             missionText4.text = "Reach Finish Line in time to get " + 5000 + " Reward";
                                             level4Image.gameObject.SetActive(true);
                                             missionImage.gameObject.SetActive(false);
@@ -563,7 +563,7 @@ public class shopManager : MonoBehaviour {
                                         {
                                             if (PlayerPrefs.GetInt("Level") == 10)
                                             {
-                                                glowLevel[4].SetActive(true);
+                                                glowLevel[9].SetActive(true);
                                                 missionText4.text = "Reach Finish Line in time to get " + 5500 + " Reward";
                                                 level4Image.gameObject.SetActive(true);
                                                 missionImage.gameObject.SetActive(false);
