@@ -120,7 +120,7 @@ namespace UnityEngine
 			Input.EndFrame ();
 			if (pendingAsync != null) {
 				AsyncOperation op = pendingAsync;
-				if (op.progress >= 0.9f) {
+				if (op.progress >= 0.9f && ++op.framesAtFull > 1) {
 					op.progress = 1;
 					op.isDone = true;
 					LoadScene (op.sceneName);

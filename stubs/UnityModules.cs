@@ -82,6 +82,7 @@ namespace UnityEngine
 	public class AsyncOperation
 	{
 		internal string sceneName;
+		internal int framesAtFull;
 		public float progress { get; internal set; }
 		public bool isDone { get; internal set; }
 	}

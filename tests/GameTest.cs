@@ -15,14 +15,16 @@ using Xunit;
 
 public abstract class GameTest : IDisposable
 {
+	/// <summary>The scripts' static fields as a new run of the game has them.</summary>
+	static readonly (FieldInfo field, object value)[] startValues = typeof (playerBikeControls).Assembly.GetTypes ()
+		.Where (t => t.Namespace == null && typeof (MonoBehaviour).IsAssignableFrom (t))
+		.SelectMany (t => t.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where (f => !f.IsLiteral && !f.IsInitOnly).Select (f => (f, f.GetValue (null))).ToArray ();
+
 	protected GameTest ()
 	{
 		Environment.SetEnvironmentVariable ("PLAYERPREFS_FILE", Path.Combine (Path.GetTempPath (), "game-tests-prefs-" + Environment.ProcessId + ".txt"));
-		foreach (Type type in typeof (playerBikeControls).Assembly.GetTypes ().Where (t => t.Namespace == null && typeof (MonoBehaviour).IsAssignableFrom (t))) {
-			foreach (FieldInfo f in type.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue (null, f.FieldType.IsValueType ? Activator.CreateInstance (f.FieldType) : null);
-			if (type.TypeInitializer != null) type.TypeInitializer.Invoke (null, null);
-		}
+		foreach (var start in startValues) start.field.SetValue (null, start.value);
 		Scenes.RegisterAll ();
 		Host.Reset ();
 		PlayerPrefs.DeleteAll ();
