@@ -126,7 +126,6 @@ public static partial class Scenes
 		Obj ("envTrigger").At (0, 0, 1500);
 
 		Services ();
-		Fill ();
 	}
 
 	static magnetScript Pickup (string name, float x, float z)

@@ -11,7 +11,6 @@ public static partial class Scenes
 		Obj ("splash").Add<splashManager> ();
 		Obj ("loadingBarFG").Add<Image> ().fillAmount = 0;
 		Obj ("carImage").Add<Image> ();
-		Fill ();
 	}
 
 	static void MainMenu ()
@@ -52,7 +51,6 @@ public static partial class Scenes
 		spin.sprites = new[] { Art<Sprite> ("spin1"), Art<Sprite> ("spin2"), Art<Sprite> ("spin3") };
 
 		Services ();
-		Fill ();
 	}
 
 	/// <summary>The in-app and video objects that searchInAPP and rewardedVideo find by name.</summary>

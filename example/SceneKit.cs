@@ -15,11 +15,19 @@ public static partial class Scenes
 
 	public static void RegisterAll ()
 	{
-		Host.Register ("splash", Splash);
-		Host.Register ("MainMenu", MainMenu);
-		Host.Register ("shop", Shop);
-		Host.Register ("gamePlay", Gameplay);
-		Host.Register ("gamePlay 1", Gameplay);
+		Host.Register ("splash", () => Build (Splash));
+		Host.Register ("MainMenu", () => Build (MainMenu));
+		Host.Register ("shop", () => Build (Shop));
+		Host.Register ("gamePlay", () => Build (Gameplay));
+		Host.Register ("gamePlay 1", () => Build (Gameplay));
+	}
+
+	/// <summary>Builds a scene, then fills what it left empty; clips are the scene's own.</summary>
+	static void Build (Action scene)
+	{
+		clips.Clear ();
+		scene ();
+		Fill ();
 	}
 
 	/// <summary>A new object, under a parent if given, with a tag and active state.</summary>
@@ -45,7 +53,6 @@ public static partial class Scenes
 	{
 		AnimationClip clip;
 		if (!clips.TryGetValue (name, out clip)) clips[name] = clip = new AnimationClip { name = name, length = length };
-		clip.length = length;
 		return clip;
 	}
 

@@ -37,6 +37,5 @@ public static partial class Scenes
 		}
 
 		Services ();
-		Fill ();
 	}
 }
