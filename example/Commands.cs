@@ -76,12 +76,14 @@ public static class Commands
 
 	static float Number (string text) { return float.Parse (text, CultureInfo.InvariantCulture); }
 
-	/// <summary>Selects the button and calls the method as the button's onClick does.</summary>
+	/// <summary>Selects the button and calls the method as the button's onClick does; "script.method" names the script where several have it.</summary>
 	static void Press (string button, string target, string method, string arg)
 	{
 		EventSystem.current.currentSelectedGameObject = button == "-" ? null : GameObject.Find (button) ?? Host.Objects.FirstOrDefault (o => o.name == button) ?? new GameObject (button);
+		string[] named = method.Split ('.');
 		foreach (Component c in Find (target).components) {
-			MethodInfo m = c.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public);
+			if (named.Length > 1 && c.GetType ().Name != named[0]) continue;
+			MethodInfo m = c.GetType ().GetMethod (named[named.Length - 1], BindingFlags.Instance | BindingFlags.Public);
 			if (m == null) continue;
 			ParameterInfo[] ps = m.GetParameters ();
 			object[] args = ps.Length == 0 ? null : new object[] { Convert (arg, ps[0].ParameterType) };
