@@ -13,7 +13,6 @@ namespace UnityEngine
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0); }
 		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
-		public override string ToString () { return string.Format (System.Globalization.CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##})", x, y); }
 	}
 
 	public struct Vector3
@@ -25,7 +24,6 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
-		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
 
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public float magnitude { get { return (float)Math.Sqrt (sqrMagnitude); } }
@@ -92,7 +90,6 @@ namespace UnityEngine
 				double ez = Math.Atan2 (2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
 				return new Vector3 (Mathf.Repeat ((float)(ex * 180 / Math.PI), 360), Mathf.Repeat ((float)(ey * 180 / Math.PI), 360), Mathf.Repeat ((float)(ez * 180 / Math.PI), 360));
 			}
-			set { this = Euler (value); }
 		}
 
 		public static Quaternion LookRotation (Vector3 forward)
@@ -111,7 +108,6 @@ namespace UnityEngine
 		public Color (float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color white { get { return new Color (1, 1, 1); } }
 		public static Color gray { get { return new Color (0.5f, 0.5f, 0.5f); } }
-		public override string ToString () { return string.Format (System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:0.###}, {1:0.###}, {2:0.###}, {3:0.###})", r, g, b, a); }
 	}
 
 	public static class Mathf
