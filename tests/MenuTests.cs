@@ -39,7 +39,7 @@ public class MenuTests : GameTest
 		Assert.Equal (0.4f, Volume ("traffic sound"), 3);
 		Assert.Equal ("750", TextOf ("coinText"));
 		Assert.Equal ("1", TextOf ("gemText"));
-		Assert.True (Reported ("showBanner"));
+		Assert.Equal (2, Count ("showBanner"));
 		Quaternion wheel = Obj ("wheelF").transform.rotation;
 		Run ("wait 0.02");
 		Assert.NotEqual (wheel, Obj ("wheelF").transform.rotation);
