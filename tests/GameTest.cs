@@ -48,6 +48,16 @@ public abstract class GameTest : IDisposable
 		Host.Frame ();
 	}
 
+	/// <summary>Starts a race on the scene the shop loads for the vehicle and lets the start animation end, so that controls are open.</summary>
+	protected static void Race (int level = 1, int vehicles = 4, int life = 1)
+	{
+		PlayerPrefs.SetInt ("Level", level);
+		PlayerPrefs.SetInt ("vehicles", vehicles);
+		PlayerPrefs.SetInt ("Life", life);
+		Load (vehicles > 3 ? "gamePlay" : "gamePlay 1");
+		Run ("wait 2.1");
+	}
+
 	protected static GameObject Obj (string name) { return Commands.Find (name); }
 	protected static T Get<T> (string name) where T : Component { return Obj (name).GetComponent<T> (); }
 	protected static string TextOf (string name) { return Get<Text> (name).text; }

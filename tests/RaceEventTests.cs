@@ -3,16 +3,6 @@ using Xunit;
 
 public class RaceEventTests : GameTest
 {
-	/// <summary>Starts a race and lets the start animation end, so that controls are open.</summary>
-	static void Race (int level = 1, int vehicles = 4, int life = 1)
-	{
-		PlayerPrefs.SetInt ("Level", level);
-		PlayerPrefs.SetInt ("vehicles", vehicles);
-		PlayerPrefs.SetInt ("Life", life);
-		Load (vehicles > 3 ? "gamePlay" : "gamePlay 1");
-		Run ("wait 2.1");
-	}
-
 	static bool Playing (string name, string clip) { return Get<Animation> (name).IsPlaying (clip); }
 	static float Z (string name) { return Obj (name).transform.position.z; }
 

@@ -4,15 +4,6 @@ using Xunit;
 
 public class RaceTests : GameTest
 {
-	/// <summary>Starts a level and waits out the start animation.</summary>
-	static void Race (int level = 1, int vehicles = 4, string scene = "gamePlay")
-	{
-		PlayerPrefs.SetInt ("Level", level);
-		PlayerPrefs.SetInt ("vehicles", vehicles);
-		Load (scene);
-		Run ("wait 2.1");
-	}
-
 	static float X { get { return Obj ("player").transform.position.x; } }
 
 	[Fact]
@@ -44,7 +35,7 @@ public class RaceTests : GameTest
 	[Fact]
 	public void LevelFiveOffersTheVehiclesReward ()
 	{
-		Race (5, 3, "gamePlay 1");
+		Race (5, 3);
 		Assert.True (Active ("skate pickup"));
 		Assert.False (Active ("bicycle pickup"));
 		Assert.Equal ("skate reward", Get<Image> ("rewardImage").sprite.name);
@@ -141,8 +132,7 @@ public class RaceTests : GameTest
 	public void BuyingInTheRaceRestartsTheRunOrEndsItWithoutCash ()
 	{
 		PlayerPrefs.SetInt ("cash", 600);
-		PlayerPrefs.SetInt ("Life", 0);
-		Race ();
+		Race (life: 0);
 		playerBikeControls.timeOver = true;
 		Run ("wait 0.6");
 		Assert.Equal ("Revive", playerBikeControls.gameMode);
