@@ -133,8 +133,7 @@ public class RaceTests : GameTest
 	{
 		PlayerPrefs.SetInt ("cash", 600);
 		Race (life: 0);
-		playerBikeControls.timeOver = true;
-		Run ("wait 0.6");
+		Run ("press - player collisionFtn", "wait 3.6");
 		Assert.Equal ("Revive", playerBikeControls.gameMode);
 		Run ("press - InApp buyFtn gem,1,500");
 		Assert.Equal ("Play", playerBikeControls.gameMode);
