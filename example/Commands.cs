@@ -69,17 +69,19 @@ public static class Commands
 	/// <summary>The scene object of that name, an active one first.</summary>
 	public static GameObject Find (string name)
 	{
-		GameObject found = GameObject.Find (name) ?? Host.Objects.FirstOrDefault (o => o.name == name);
+		GameObject found = Lookup (name);
 		if (found == null) throw new ArgumentException ("no object named " + name);
 		return found;
 	}
+
+	static GameObject Lookup (string name) { return GameObject.Find (name) ?? Host.Objects.FirstOrDefault (o => o.name == name); }
 
 	static float Number (string text) { return float.Parse (text, CultureInfo.InvariantCulture); }
 
 	/// <summary>Selects the button and calls the method as the button's onClick does; "script.method" names the script where several have it.</summary>
 	static void Press (string button, string target, string method, string arg)
 	{
-		EventSystem.current.currentSelectedGameObject = button == "-" ? null : GameObject.Find (button) ?? Host.Objects.FirstOrDefault (o => o.name == button) ?? new GameObject (button);
+		EventSystem.current.currentSelectedGameObject = button == "-" ? null : Lookup (button) ?? new GameObject (button);
 		string[] named = method.Split ('.');
 		foreach (Component c in Find (target).components) {
 			if (named.Length > 1 && c.GetType ().Name != named[0]) continue;
@@ -90,8 +92,7 @@ public static class Commands
 			try {
 				m.Invoke (c, args);
 			} catch (TargetInvocationException e) {
-				Host.Errors.Add (e.InnerException.ToString ());
-				Console.WriteLine (e.InnerException.GetType ().Name + ": " + e.InnerException.Message);
+				Host.Fail (e.InnerException, target + "." + method);
 			}
 			return;
 		}

@@ -171,9 +171,15 @@ namespace UnityEngine
 				object result = method.Invoke (target, args);
 				if (result is IEnumerator) StartCoroutine (target, (IEnumerator)result, message);
 			} catch (TargetInvocationException e) {
-				Errors.Add (e.InnerException.ToString ());
-				Console.WriteLine (e.InnerException.GetType ().Name + ": " + e.InnerException.Message + " (" + target.GetType ().Name + "." + message + ")");
+				Fail (e.InnerException, target.GetType ().Name + "." + message);
 			}
+		}
+
+		/// <summary>Logs what a script threw and goes on, as the engine does.</summary>
+		internal static void Fail (Exception e, string where)
+		{
+			Errors.Add (e.ToString ());
+			Console.WriteLine (e.GetType ().Name + ": " + e.Message + " (" + where + ")");
 		}
 
 		/// <summary>Awake, OnEnable and OnDisable for an object and its children when it turns on or off.</summary>
@@ -284,8 +290,7 @@ namespace UnityEngine
 			try {
 				more = co.routine.MoveNext ();
 			} catch (Exception e) {
-				Errors.Add (e.ToString ());
-				Console.WriteLine (e.GetType ().Name + ": " + e.Message + " (" + co.owner.GetType ().Name + " coroutine)");
+				Fail (e, co.owner.GetType ().Name + " coroutine");
 				more = false;
 			}
 			if (!more) {
@@ -322,18 +327,20 @@ namespace UnityEngine
 		public static void Trigger (GameObject target, GameObject other, bool enter)
 		{
 			Collider col = other.collider ?? other.AddComponent<BoxCollider> ();
-			if (!col.enabled || !target.activeInHierarchy) return;
-			foreach (Component c in target.components.ToArray ())
-				if (c is MonoBehaviour) Send ((MonoBehaviour)c, enter ? "OnTriggerEnter" : "OnTriggerExit", col);
+			if (col.enabled) SendToScripts (target, enter ? "OnTriggerEnter" : "OnTriggerExit", col);
 		}
 
 		/// <summary>Delivers OnCollisionEnter to an object's scripts with a contact against the other object.</summary>
 		public static void Collide (GameObject target, GameObject other)
 		{
-			Collision col = new Collision { transform = other.transform };
+			SendToScripts (target, "OnCollisionEnter", new Collision { transform = other.transform });
+		}
+
+		static void SendToScripts (GameObject target, string message, object argument)
+		{
 			if (!target.activeInHierarchy) return;
 			foreach (Component c in target.components.ToArray ())
-				if (c is MonoBehaviour) Send ((MonoBehaviour)c, "OnCollisionEnter", col);
+				if (c is MonoBehaviour) Send ((MonoBehaviour)c, message, argument);
 		}
 	}
 }
