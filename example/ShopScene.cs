@@ -15,7 +15,9 @@ public static partial class Scenes
 		foreach (string name in new[] { "bikeSelectionPanel", "vehiclePanel", "trackSelectionPanel", "nextEnvBtn" }) Obj (name).Add<Animation> ();
 		Obj ("prevEnvBtn", null, false);
 		Obj ("playBtn").Add<Image> ();
-		Obj ("missionPanel", null, false).Add<Image> ();
+		GameObject mission = Obj ("missionPanel", null, false);
+		mission.Add<Image> ();
+		mission.Add<Animation> ();
 		Obj ("loadingBarFG").Add<Image> ().fillAmount = 0;
 
 		GameObject levels = Obj ("levelSelectionPanel", null, false);

@@ -129,7 +129,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		internal static System.Random source = new System.Random (1);
+		static System.Random source = new System.Random ();
 		public static int Range (int min, int max) { return max <= min ? min : source.Next (min, max); }
 		public static float Range (float min, float max) { return min + (float)source.NextDouble () * (max - min); }
 		public static Vector3 insideUnitSphere { get { return new Vector3 (Range (-1f, 1f), Range (-1f, 1f), Range (-1f, 1f)).normalized * Range (0f, 1f); } }

@@ -145,8 +145,11 @@ public class ShopTests : GameTest
 	public void BackClosesTheOpenPanelThenLeavesLevelSelectionThenLoadsTheMainMenu ()
 	{
 		Load ("shop");
-		Run ("press - GUIManager playBtnFtn", "press - GUIManager openFtn coin", "key Escape", "wait 1.1");
+		Run ("press - GUIManager playBtnFtn", "press level2 GUIManager levelSelectionFtn", "press - GUIManager openFtn coin", "key Escape", "wait 1.1");
 		Assert.False (Active ("coinBundle"));
+		Assert.True (Active ("missionPanel"));
+		Run ("key Escape", "wait 1.1");
+		Assert.False (Active ("missionPanel"));
 		Assert.True (Active ("levelSelectionPanel"));
 		Run ("key Escape", "wait 0.1");
 		Assert.False (Active ("levelSelectionPanel"));
