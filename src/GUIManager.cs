@@ -308,6 +308,7 @@ public class GUIManager : MonoBehaviour
 		public void resumeFtn ()
 		{
 				playerBikeControls.gameMode = "Play";		// resuming time scale
+				CancelInvoke ("resetTimeScale");
 				Time.timeScale = 1f;
 				// Restores the scale that PauseFtn saved before it froze time.
 				Time.timeScale = timeScaleValue;

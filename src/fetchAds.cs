@@ -10,6 +10,8 @@ public class fetchAds : MonoBehaviour {
 	[SerializeField]
 	private string InterstitialId;
 	[SerializeField]
+	private string RewardedVideoId;
+	[SerializeField]
 	private string unityid;
 	[SerializeField]
 	private string heyzappid;
@@ -25,7 +27,7 @@ public class fetchAds : MonoBehaviour {
 			Time.timeScale=1;
 			AdsManager.Instance.initAdmobBanner(BannerId);
 			AdsManager.Instance.initAdmobInterstitial(InterstitialId);
-			AdsManager.Instance.RequestRewardBasedVideo("YOUR_REWARDED_VIDEO_AD_UNIT_ID");	
+			AdsManager.Instance.RequestRewardBasedVideo(RewardedVideoId);	
 			AdsManager.Instance.InitUnityadd(unityid);
 			AdsManager.Instance.InitHeyzap(heyzappid);
 			initializeOnce = false;

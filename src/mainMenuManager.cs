@@ -352,7 +352,6 @@ public class mainMenuManager : MonoBehaviour {
 	{
 		StartCoroutine (closeIEnum (insufficentCashPanel));
 		insufficentCashPanel.SetActive (false);
-		isInsufficientOn = false;
 	}
 	string currentName;
 	int amount;bool isInsufficientOn;

@@ -62,11 +62,12 @@ public class playerCollisionManager : MonoBehaviour
 
 		void reducePlayerSpeed ()
 		{
-				// Keeps the power to return to. A power of 50 is stored as is, while anything up
-				// to 35, say 30, is stored as 35, so the restore after 1.5 s never goes below 35.
+				// Keeps the power to return to. A power of 50 is stored as is, while at 35 or less,
+				// as during an earlier slowdown, the stored power stays unless it is below 35, so the
+				// restore after 1.5 s never goes below 35 nor below the power before that slowdown.
 				if (playerBikeControls.currentPower > 35) {
 						originalValue = playerBikeControls.currentPower;
-				} else {
+				} else if (originalValue < 35) {
 						originalValue = 35;
 				}
 				playerBikeControls.currentPower = 10;
@@ -191,9 +192,9 @@ public class playerCollisionManager : MonoBehaviour
 								originalValue = playerBikeScript.max_power;
 						}
 						playerBikeControls.currentPower = 20;
+						CancelInvoke ("resetPower");
+						Invoke ("resetPower", 2.5f);
 				}
-				CancelInvoke ("resetPower");
-				Invoke ("resetPower", 2.5f);
 				tallguy.animation.Play ("bikejump", PlayMode.StopAll);
 				fatguy.animation.Play ("bikejump", PlayMode.StopAll);
 

@@ -121,6 +121,7 @@ public GameObject	videoPanel;
 		AudioListener.volume = 1f;
 		Time.timeScale = 1f;
 		Time.fixedDeltaTime = 0.02f;
+		GetComponent<GUIManager> ().CancelInvoke ("resetTimeScale");
 				bundlePanel.SetActive (false);
 				revivePanel.SetActive (false);
 				stopTimer = false;

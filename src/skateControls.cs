@@ -130,7 +130,7 @@ public class skateControls : MonoBehaviour
 		CancelInvoke("performStunt");
 		
 		//Play the level clear animation
-		child.transform.animation.Play(boostAnim.name, PlayMode.StopAll);
+		child.transform.animation.Play(levelClearAnimation.name, PlayMode.StopAll);
 	}
 
 	/*

@@ -128,7 +128,7 @@ public class swipeControls : MonoBehaviour
 		childPlayer.localEulerAngles = new Vector3(childPlayer.localEulerAngles.x, childPlayer.localEulerAngles.y, Mathf.LerpAngle(childPlayer.localEulerAngles.z, -15,8f * Time.deltaTime));
 			
 		//Rotate the car on Y axis slighty to left
-		childPlayer.transform.localEulerAngles = new Vector3(transform.localEulerAngles.x,Mathf.LerpAngle(transform.localEulerAngles.y,15,5f * Time.deltaTime), transform.localEulerAngles.z);
+		childPlayer.transform.localEulerAngles = new Vector3(childPlayer.localEulerAngles.x,Mathf.LerpAngle(childPlayer.localEulerAngles.y,15,5f * Time.deltaTime), childPlayer.localEulerAngles.z);
 	}
 	
 	/*
@@ -140,6 +140,6 @@ public class swipeControls : MonoBehaviour
 		childPlayer.localEulerAngles = new Vector3(childPlayer.localEulerAngles.x, childPlayer.localEulerAngles.y, Mathf.LerpAngle(childPlayer.localEulerAngles.z, 0,8f * Time.deltaTime));
 	
 		//Rotate the car on Y back to normal
-		childPlayer.transform.localEulerAngles = new Vector3(transform.localEulerAngles.x,Mathf.LerpAngle(transform.localEulerAngles.y,0,5f * Time.deltaTime), transform.localEulerAngles.z);
+		childPlayer.transform.localEulerAngles = new Vector3(childPlayer.localEulerAngles.x,Mathf.LerpAngle(childPlayer.localEulerAngles.y,0,5f * Time.deltaTime), childPlayer.localEulerAngles.z);
 	}
 }

@@ -51,6 +51,7 @@ public class MenuTests : GameTest
 		Load ("MainMenu");
 		Assert.Equal (1, Count ("initLargeNativeAd"));
 		Assert.Equal (1, Count ("RequestRewardBasedVideo"));
+		Assert.False (Reported ("YOUR_REWARDED_VIDEO_AD_UNIT_ID"));
 	}
 
 	[Fact]
@@ -115,6 +116,14 @@ public class MenuTests : GameTest
 		Assert.False (Active ("quitPanel"));
 		Run ("key Escape", "wait 0.1");
 		Assert.True (Active ("quitPanel"));
+	}
+
+	[Fact]
+	public void ClosingTheInsufficientPanelLeavesBackToTheBundleUnderIt ()
+	{
+		Load ("MainMenu");
+		Run ("press - mainMenu openFtn coin", "press - mainMenu buyFtn gem,1,500", "press - mainMenu closeInsufficientPanel", "wait 1.1", "key Escape", "wait 1.1");
+		Assert.False (Active ("coinBundle") || Active ("quitPanel"));
 	}
 
 	[Fact]

@@ -110,6 +110,16 @@ public class RaceEventTests : GameTest
 	}
 
 	[Fact]
+	public void ResumeOrReviveBeforeThePanelAnimationEndsKeepsTimeRunning ()
+	{
+		Race ();
+		Run ("press - GUIManager pauseBtnFtn", "wait 0.2", "key Escape", "wait 0.6");
+		Assert.True (Time.timeScale == 1 && AudioListener.volume == 1);
+		Run ("press - player collisionFtn", "wait 3.1", "press - GUIManager revivalScript.reviveFtn", "wait 0.6");
+		Assert.True (Time.timeScale == 1 && AudioListener.volume == 1 && playerBikeControls.gameMode == "Play");
+	}
+
+	[Fact]
 	public void CheckpointPlaysTheStuntAndFireworksThenClearsTheLevel ()
 	{
 		Race (level: 5);
@@ -230,6 +240,16 @@ public class RaceEventTests : GameTest
 		Assert.False (playerBikeControls.shieldOn);
 		Assert.Equal (40, playerBikeControls.currentPower);
 		Assert.NotEqual (-3.5f, Obj ("car1").transform.localPosition.x);
+	}
+
+	[Fact]
+	public void ASecondHurdleKeepsThePowerToRestoreAndAShieldHitLeavesTheRestoreAlone ()
+	{
+		Race (vehicles: 2);
+		Run ("hit player hurdle1", "wait 1", "hit player hurdle2", "wait 1.6");
+		Assert.Equal (40, playerBikeControls.currentPower);
+		Run ("hit player car1", "wait 1", "trigger shieldPickup player", "hit player car2", "wait 1.6");
+		Assert.Equal (40, playerBikeControls.currentPower);
 	}
 
 	[Fact]

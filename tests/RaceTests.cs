@@ -91,6 +91,18 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
+	public void TheLaneChangeAnimationTiltsTheRiderAndItsEndEasesBack ()
+	{
+		Race ();
+		Run ("press - player laneChangeFtn", "press - player laneChangeFtn", "press - player laneChangeFtn", "press - player laneChangeFtn", "press - player laneChangeFtn");
+		Vector3 tilt = Obj ("childPlayer").transform.localEulerAngles;
+		Assert.True (tilt.y > 5 && tilt.z > 180 && tilt.z < 355);
+		Run ("press - player laneChangeEndFtn");
+		Vector3 back = Obj ("childPlayer").transform.localEulerAngles;
+		Assert.True (back.y > 1 && back.y < tilt.y && back.z > tilt.z && back.z < 359);
+	}
+
+	[Fact]
 	public void MagnetAndShieldLastFifteenSecondsAndThePickupMovesAhead ()
 	{
 		Race ();
