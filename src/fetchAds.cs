@@ -20,7 +20,6 @@ public class fetchAds : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 
-		AdsManager adsmanager = AdsManager.Instance;
 		if(initializeOnce)
 		{
 			AdsManager.BannerAtLeft = true;

@@ -101,7 +101,7 @@ public class magnetScript : MonoBehaviour {
 			else if(boostPickup)
 			{
 				distance = 400f;
-				pickUI.transform.position = Camera.main.GetComponent<Camera>().WorldToScreenPoint(transform.position);
+				pickUI.transform.position = Camera.main.WorldToScreenPoint(transform.position);
 				pickUI.SetActive(true);
 				moveTowardUI.moveToward = true;
 				Invoke("pickUpOff",1.5f);

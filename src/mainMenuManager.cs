@@ -359,7 +359,7 @@ public class mainMenuManager : MonoBehaviour {
 	{
 		string[] a = param.Split (',');
 
-		currentName = a [0].Trim ().ToString ();
+		currentName = a [0].Trim ();
 		amount = int.Parse (a [1]);
 		int cost = int.Parse (a [2]);
 		if(PlayerPrefs.GetInt ("cash") >= cost)
@@ -426,10 +426,10 @@ public class mainMenuManager : MonoBehaviour {
 	{BtnSoundFtn();
 		switch (prefName) {
 		case "MusicValue":
-			bgMusic.audio.volume = (float)PlayerPrefs.GetFloat ("MusicValue")/10;
+			bgMusic.audio.volume = PlayerPrefs.GetFloat ("MusicValue")/10;
 			break;
 		case "SoundValue":
-			transform.audio.volume = (float)PlayerPrefs.GetFloat ("SoundValue")/10;
+			transform.audio.volume = PlayerPrefs.GetFloat ("SoundValue")/10;
 			soundScript.manageSound (); 
 			break;
 		}
@@ -439,10 +439,10 @@ public class mainMenuManager : MonoBehaviour {
 		switch(prefName)
 		{
 			case "MusicValue":
-			bgMusic.audio.volume = (float)PlayerPrefs.GetFloat("MusicValue")/10;
+			bgMusic.audio.volume = PlayerPrefs.GetFloat("MusicValue")/10;
 			break;
 		case "SoundValue":
-			transform.audio.volume = (float)PlayerPrefs.GetFloat("SoundValue")/10;
+			transform.audio.volume = PlayerPrefs.GetFloat("SoundValue")/10;
 				soundScript.manageSound (); 
 			break;
 		}

@@ -207,13 +207,11 @@ public class playerBikeControls : MonoBehaviour {
 
 		if(PlayerPrefs.GetInt("Level") < 3)
 		{
-			ramps = new Transform[ramps1.Length];
 			ramps = ramps1;
 
 		}
 		if(PlayerPrefs.GetInt("Level") >= 3)
 		{
-			ramps = new Transform[ramps3.Length];
 			ramps = ramps3;
 			
 		}

@@ -69,7 +69,7 @@ public class searchInAPP : MonoBehaviour
 				// and adds 2 lives. int.Parse accepts the spaces, but fewer than three fields
 				// throws.
 				string[] test = param.Split (','); 
-		currentName = test [0].Trim().ToString();
+		currentName = test [0].Trim();
 				
 				amount = int.Parse (test [1]);
 		int cost = int.Parse( test [2]) ;

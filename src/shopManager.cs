@@ -46,9 +46,9 @@ public class shopManager : MonoBehaviour {
             PlayerPrefs.SetInt("Level",1);
         }
         currentBtn = EventSystem.current;
-        float audioValue =(float) PlayerPrefs.GetFloat("SoundValue")/10;
+        float audioValue = PlayerPrefs.GetFloat("SoundValue")/10;
         transform.audio.volume = audioValue;      
-        audioValue =(float) PlayerPrefs.GetFloat("MusicValue")/10;
+        audioValue = PlayerPrefs.GetFloat("MusicValue")/10;
         bgMusic.audio.volume=audioValue;
         print(screenCounter);
         if (!PlayerPrefs.GetString("bundlePurchase").Equals("true"))
