@@ -357,11 +357,11 @@ public class mainMenuManager : MonoBehaviour {
 	int amount;bool isInsufficientOn;
 	public void buyFtn(string param)
 	{
-		string[] a = param.Split (',');
+		string[] fields = param.Split (',');
 
-		currentName = a [0].Trim ();
-		amount = int.Parse (a [1]);
-		int cost = int.Parse (a [2]);
+		currentName = fields [0].Trim ();
+		amount = int.Parse (fields [1]);
+		int cost = int.Parse (fields [2]);
 		if(PlayerPrefs.GetInt ("cash") >= cost)
 		{
 			PlayerPrefs.SetInt ("cash", PlayerPrefs.GetInt ("cash")-cost);

@@ -68,11 +68,11 @@ public class searchInAPP : MonoBehaviour
 				// Expects "name,amount,cost". Example: "gem, 2, 500" with 800 cash leaves 300 cash
 				// and adds 2 lives. int.Parse accepts the spaces, but fewer than three fields
 				// throws.
-				string[] test = param.Split (','); 
-		currentName = test [0].Trim();
+				string[] fields = param.Split (','); 
+		currentName = fields [0].Trim();
 				
-				amount = int.Parse (test [1]);
-		int cost = int.Parse( test [2]) ;
+				amount = int.Parse (fields [1]);
+		int cost = int.Parse( fields [2]) ;
 				if (PlayerPrefs.GetInt ("cash") >=cost) {
 						PlayerPrefs.SetInt ("cash", (PlayerPrefs.GetInt ("cash")) - cost);
 				if (currentName.Contains ("gem")) {
