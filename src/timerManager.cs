@@ -89,9 +89,7 @@ public class timerManager : MonoBehaviour
 		
 		//The starting time depends on the level as in higher levels player has more distance to cover
 		//The startedValue is used for updating the timerbar Image
-		if(PlayerPrefs
-
-		   .GetInt("Level") == 1)
+		if(PlayerPrefs.GetInt("Level") == 1)
 		{
 			startedValue = timerValue = 50;
 
@@ -102,8 +100,7 @@ public class timerManager : MonoBehaviour
 			}
 		}
 
-		if(PlayerPrefs
-		   .GetInt("Level") == 2)
+		if(PlayerPrefs.GetInt("Level") == 2)
 		{
 			startedValue = timerValue = 60;
 			
@@ -114,8 +111,7 @@ public class timerManager : MonoBehaviour
 			}
 		}
 
-		if(PlayerPrefs
-		   .GetInt("Level") == 3)
+		if(PlayerPrefs.GetInt("Level") == 3)
 		{
 			startedValue = timerValue = 70;
 			
@@ -126,8 +122,7 @@ public class timerManager : MonoBehaviour
 			}
 		}
 
-		if(PlayerPrefs
-		   .GetInt("Level") == 4)
+		if(PlayerPrefs.GetInt("Level") == 4)
 		{
 			startedValue = timerValue = 80;
 			
@@ -138,8 +133,7 @@ public class timerManager : MonoBehaviour
 			}
 		}
 
-		if(PlayerPrefs
-		   .GetInt("Level") == 5)
+		if(PlayerPrefs.GetInt("Level") == 5)
 		{
 			startedValue = timerValue = 100;
 			
@@ -150,8 +144,7 @@ public class timerManager : MonoBehaviour
 			}
 		}
 
-		if(PlayerPrefs
-		   .GetInt("Level") == 6)
+		if(PlayerPrefs.GetInt("Level") == 6)
 		{
 			startedValue = timerValue = 110;
 			
@@ -162,8 +155,7 @@ public class timerManager : MonoBehaviour
 			}
 		}
 
-		if(PlayerPrefs
-		   .GetInt("Level") == 7)
+		if(PlayerPrefs.GetInt("Level") == 7)
 		{
 			startedValue = timerValue = 120;
 			
@@ -174,8 +166,7 @@ public class timerManager : MonoBehaviour
 			}
 		}
 
-		if(PlayerPrefs
-		   .GetInt("Level") == 8)
+		if(PlayerPrefs.GetInt("Level") == 8)
 		{
 			startedValue = timerValue = 130;
 			
@@ -186,8 +177,7 @@ public class timerManager : MonoBehaviour
 			}
 		}
 
-		if(PlayerPrefs
-		   .GetInt("Level") == 9)
+		if(PlayerPrefs.GetInt("Level") == 9)
 		{
 			startedValue = timerValue = 130;
 
@@ -198,8 +188,7 @@ public class timerManager : MonoBehaviour
 			}
 		}
 
-		if(PlayerPrefs
-		   .GetInt("Level") == 10)
+		if(PlayerPrefs.GetInt("Level") == 10)
 		{
 			startedValue = timerValue = 140;
 
